@@ -1,0 +1,38 @@
+/// <summary>
+/// Asks an ancestor to show the next help page on a click or on a touch ending over its text;
+/// AboutText hides or shows it through the Disable and Enable messages.
+/// </summary>
+[System.Serializable]
+public class AboutNextButton : UnityEngine.MonoBehaviour
+{
+	public virtual void OnMouseUp()
+	{
+		SendMessageUpwards("GotoNextPage");
+	}
+
+	public virtual void DisableNextButton()
+	{
+		guiText.enabled = false;
+	}
+
+	public virtual void EnableNextButton()
+	{
+		guiText.enabled = true;
+	}
+
+	public void Update()
+	{
+		var touches = UnityEngine.Input.touches;
+		for (int i = 0; i < touches.Length; i++)
+		{
+			var touch = touches[i];
+			if (touch.phase == UnityEngine.TouchPhase.Ended)
+				if (guiText && guiText.HitTest(touch.position))
+					OnMouseUp();
+		}
+	}
+
+	public void Main()
+	{
+	}
+}
