@@ -132,6 +132,10 @@ public partial class Tower : MonoBehaviour
         GameObject cameraA = GameObject.Find("CollapseCameraAnimator");
         cameraA.animation.Stop();
     }
+    public virtual void TriggerPlayerDead()
+    {
+        ((Player) GameObject.Find("PlayerPivot").GetComponent(typeof(Player))).Die();
+    }
     public virtual void GameOver()
     {
     //Load level again!
