@@ -23,6 +23,8 @@ public class AmbientSoundPlayer : UnityEngine.MonoBehaviour
 
 	public virtual void PlayRandomClip()
 	{
+		randomAudioSource.clip = randomAudioClips[UnityEngine.Random.Range(0, randomAudioClips.Length)];
+		randomAudioSource.Play();
 	}
 
 	public void Main()
