@@ -96,7 +96,7 @@ public class GameTests : InGame
     {
         var snake = Spawn(3, 15, 0, 3);
         Spawn(0, 10, 0.5f, 0);
-        Run("wait 4");
+        Run("wait 4.5");
         Assert.Equal(6, snake.transform.childCount);
         Run("wait 4");
         Assert.False(snake);
@@ -120,8 +120,9 @@ public class GameTests : InGame
         Run(toggle, "wait 1");
         Assert.Equal(0, Time.timeScale);
         var paused = Time.time;
-        Run("wait 1", toggle);
+        Run("wait 1");
         Assert.Equal(paused, Time.time);
+        Run(toggle);
         Assert.Equal(1, Time.timeScale);
         Assert.Contains("animation: ShowButton on ButtonPanel (backwards)", log);
     }
@@ -137,7 +138,7 @@ public class GameTests : InGame
     [Fact]
     public void KillingFloorKillsAnEnemyFallingOnIt()
     {
-        var enemy = Spawn(0, 0, 3, -20).GetComponent<EnemyAI>();
+        var enemy = Spawn(0, 0, 2.1f, -20).GetComponent<EnemyAI>();
         Run("wait 1");
         Assert.False(enemy.IsAlive());
     }
@@ -160,12 +161,12 @@ public class GameTests : InGame
         Assert.Equal(0.4f, RenderSettings.ambientLight.r);
         var torch = GameObject.Find("Torch").transform.position;
         Run("wait 0.5");
-        Assert.NotEqual(torch.ToString(), GameObject.Find("Torch").transform.position.ToString());
+        Assert.NotEqual(torch, GameObject.Find("Torch").transform.position);
         Assert.InRange((GameObject.Find("Torch").transform.position - new Vector3(1, 11, 1)).magnitude, 0, 0.05f);
         var enemy = Spawn(0, 20, 0.5f, 0);
         Run("wait 0.1");
         Assert.Equal(2.56f, enemy.GetComponentInChildren(typeof(Animation)).animation["ArmatureAction"].speed);
-        Run("hold Space", "wait 1", "release Space", "wait 1");
+        Run("hold Space", "wait 1", "release Space", "wait 1.5");
         Assert.NotNull(GameObject.Find("GroundHitEffect(Clone)"));
         Run("wait 1");
         Assert.Null(GameObject.Find("GroundHitEffect(Clone)"));

@@ -24,6 +24,7 @@ public class MenuTests : Play
         Run("click SoundButton");
         Assert.Equal(0, PlayerPrefs.GetFloat("Volume", -1));
         Program.Start(PlayerPrefs.path);
+        Run("wait 0.1");
         Assert.Equal(0, AudioListener.volume);
         Assert.Equal("soundOff", Script<GUITexture>("SoundButton").texture.name);
         Run("click SoundButton");
