@@ -171,4 +171,27 @@ public class GameTests : InGame
         Run("wait 1");
         Assert.Null(GameObject.Find("GroundHitEffect(Clone)"));
     }
+
+    [Fact]
+    public void FireBombCounterStopsAtZero()
+    {
+        Run(Enumerable.Repeat(new[] { "press C", "wait 0.5" }, 4).SelectMany(c => c).ToArray());
+        Assert.Equal("0", Script<GUIText>("MolotovCountText").text);
+        Assert.Equal(3, log.Count(l => l == "sound: prepare from PlayerPivot"));
+    }
+
+    [Fact]
+    public void DeadEnemyInTheTowerCostsNoSlice()
+    {
+        Spawn(0, 3, 0.5f, 0).GetComponent<EnemyAI>().hitPoints = 0;
+        Run("wait 2.5");
+        Assert.Equal(3, Slices);
+    }
+
+    [Fact]
+    public void BossSectionSpawnsTheSnake()
+    {
+        var boss = new float[] { 1, 0, 30, 1, 0.1f, 0, 0, 0, 1 };
+        Assert.Equal("TowerSnake", Script<EnemySpawnPoint>("SpawnPointPivot").RandomizeEnemyType(boss).name);
+    }
 }

@@ -1,4 +1,5 @@
 // Level 0 jobs, played through the host's commands.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -86,5 +87,37 @@ public class MenuTests : Play
         Assert.Contains("text DialogText: Tap the door to enter the tower.", log);
         Run("click CloseButton");
         Assert.Null(GameObject.Find("Dialog"));
+    }
+
+    [Fact]
+    public void HelpScreenHidesPreviousOnTheFirstPageAndNextOnTheLast()
+    {
+        Run("click HelpButton", "click Previous");
+        Assert.Contains("error: 'Previous' is hidden", log);
+        Run("click Next", "click Next");
+        Assert.Contains("error: 'Next' is hidden", log);
+        Run("press Space");
+        Assert.Null(GameObject.Find("AboutScreen(Clone)"));
+    }
+
+    [Fact]
+    public void KongregateStringThatDoesNotParseKeepsTheGuest()
+    {
+        Run("send DoorHinge OnKongregateAPILoaded bob");
+        Assert.Contains(log, l => l.StartsWith("FormatException"));
+        Assert.Equal("Guest", Script<Door>("DoorHinge").username);
+    }
+
+    [Fact]
+    public void LowerScoreKeepsTheSavedHighScore()
+    {
+        PlayerPrefs.SetInt("Highscore", 5);
+        Program.Start(PlayerPrefs.path);
+        StartGame();
+        log.Clear();
+        Run("send Tower GameOver", "wait 0.1");
+        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal(5, PlayerPrefs.GetInt("Highscore", 0));
+        Assert.Contains("text HighScore: 5", log);
     }
 }
