@@ -3,7 +3,7 @@
  * CreateWave plays each section of the current wave in turn as coroutines. Each section turns this
  * object to choose spawn sectors relative to the player's heading and instantiates enemies only
  * where no other enemy stands close. StartWave and StopWave alternate through Invoke. StopWave
- * checks again every 6 seconds while enemies live; once none are left it shows the cleared text,
+ * checks again every 6 seconds while enemies live or sections remain; once none are left it shows the cleared text,
  * switches to the second camera, locks the player's controls, gives a Molotov and schedules the
  * next wave. Pressing Space during the pause starts the next wave early.
  */
@@ -54,6 +54,10 @@ public class EnemySpawnPoint : MonoBehaviour {
 	
 	//Count of the alive enemies
 	public int aliveEnemies = 0;
+	/// <summary>
+	/// True while CreateWave still has sections to play, so StopWave waits for them too.
+	/// </summary>
+	bool waveRunning = false;
 	/// <summary>
 	/// Counts cleared waves and also indexes the next wave in waveTable.
 	/// </summary>
@@ -392,11 +396,13 @@ public class EnemySpawnPoint : MonoBehaviour {
 		else
 			i = waveCount;
 		ArrayList wave = (ArrayList)waveTable[i];
+		waveRunning = true;
 		for(int j=0; j<wave.Count; j++) {
 			// Waiting on each nested coroutine keeps the sections in sequence instead of
 			// overlapping.
 			yield return StartCoroutine(CreateWaveSection((float[])wave[j]));
 		}
+		waveRunning = false;
 	}
 	
 	public virtual IEnumerator CreateWaveSection(float[] waveSection) {
@@ -447,9 +453,9 @@ public class EnemySpawnPoint : MonoBehaviour {
 		// StartWave.
 		if(p.isAlive == false) return;
 		
-		if(aliveEnemies > 0) {
+		if(aliveEnemies > 0 || waveRunning) {
 			spawningEnabled = false;
-			// Enemies remain, so check again in 6 seconds.
+			// Enemies remain or sections are still to come, so check again in 6 seconds.
 			Invoke("StopWave", 6);
 		} else {
 			waveCount++;

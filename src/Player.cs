@@ -239,7 +239,7 @@ public class Player : MonoBehaviour
                         throwAnimation.Play();
                         throwAmmo("rock",false);
                     }
-                    if(((int)finger.fingerId)==1&&currentAmmoType!="molotov")
+                    if(((int)finger.fingerId)==1&&(currentAmmoType!="molotov"||currentAmmo==null))
                     {
                         throwAmmo("molotov",true);
                         if((currentAmmo!=null)&&throwAnimation.isPlaying==false)

@@ -42,6 +42,18 @@ public class GameTests : InGame
     }
 
     [Fact]
+    public void SecondFingerAloneTakesAnotherFireBomb()
+    {
+        Run("swipe 400 100 400 400 2", "wait 1.6");
+        foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
+        {
+            Input.touches = new[] { new Touch { fingerId = 1, phase = phase, deltaPosition = new Vector2(0, 150), deltaTime = Engine.FrameTime } };
+            Engine.Frame();
+        }
+        Assert.Equal("1", Script<GUIText>("MolotovCountText").text);
+    }
+
+    [Fact]
     public void WaveIsClearedPausesAndSpaceStartsTheNext()
     {
         Run("press C", "wait 30");
@@ -53,6 +65,17 @@ public class GameTests : InGame
         Run("press Space");
         Assert.Equal("", Script<GUIText>("WaveCompleted").text);
         Assert.True(Enemies > 0);
+    }
+
+    [Fact]
+    public void WaveIsNotClearedWhileItStillSpawns()
+    {
+        for (int i = 0; i < 16; i++)
+        {
+            foreach (var enemy in GameObject.FindGameObjectsWithTag("Enemy")) UnityEngine.Object.Destroy(enemy);
+            Run("wait 0.5");
+        }
+        Assert.DoesNotContain("text WaveCompleted: Wave 1 cleared!", log);
     }
 
     [Fact]
