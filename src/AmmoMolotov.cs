@@ -33,7 +33,7 @@ public class AmmoMolotov : UnityEngine.MonoBehaviour
 			return;
 
 		UnityEngine.Vector3 hitPoint = hit.point + UnityEngine.Vector3.forward;
-		UnityEngine.Object.Instantiate(burnEffect, gameObject.transform.position, UnityEngine.Quaternion.FromToRotation(UnityEngine.Vector3.forward, hit.normal));
+		UnityEngine.Object.Instantiate(burnEffect, hitPoint, UnityEngine.Quaternion.FromToRotation(UnityEngine.Vector3.forward, hit.normal));
 	}
 
 	public void Main()

@@ -96,7 +96,10 @@ public partial class Tower : MonoBehaviour
                 if(((Component) hit).gameObject.tag.Equals((object)"Enemy"))
                 {
                     EnemyAI enemyCode = (EnemyAI) (hit.gameObject.GetComponent(typeof(EnemyAI)));
-                    enemyCode.Die();
+                    if(enemyCode.IsAlive())
+                    {
+                        enemyCode.Die();
+                    }
                 }
                 else
                 {
@@ -121,6 +124,7 @@ public partial class Tower : MonoBehaviour
         camera.PlayerControlEnabled(false);
         camera.target = transform;
         cameraA.animation.Play();
+        CancelInvoke("EndCameraRun");
         Invoke("EndCameraRun",4);
     }
     public virtual void EndCameraRun()

@@ -29,11 +29,11 @@ public virtual void ReallyDie(){((Component)this).rigidbody.constraints=Rigidbod
 /// <summary>
 /// Releases the head and every segment, and pushes each segment away from the blast.
 /// </summary>
-public virtual void Explode(float explosionPower,Vector3 explosionPos,float explosionRadius,int forceMode){((Component)this).rigidbody.constraints=RigidbodyConstraints.None;tailPieces=(from Transform c in((Component)transform.parent).transform where c.gameObject.tag=="tail"select c).ToArray();foreach(Transform bodyPart in tailPieces){bodyPart.rigidbody.constraints=RigidbodyConstraints.None;bodyPart.rigidbody.AddExplosionForce(explosionPower,explosionPos,explosionRadius,forceMode);}ReallyDie();}
+public virtual void Explode(float explosionPower,Vector3 explosionPos,float explosionRadius,int forceMode){((Component)this).rigidbody.constraints=RigidbodyConstraints.None;tailPieces=(from Transform c in((Component)transform.parent).transform where c.gameObject.tag=="tail"select c).ToArray();foreach(Transform bodyPart in tailPieces){bodyPart.rigidbody.constraints=RigidbodyConstraints.None;bodyPart.rigidbody.AddExplosionForce(explosionPower,explosionPos,explosionRadius,0,(ForceMode)forceMode);}ReallyDie();}
 /// <summary>
-/// curDistance is a squared length truncated to int, so it is compared with huntDistance unrooted.
+/// curDistance is a squared length, so it is compared with huntDistance unrooted.
 /// Objects named "TowerSnake(Clone)" are skipped.
 /// </summary>
-public virtual GameObject FindClosestEnemy(){GameObject[]gos=null;gos=GameObject.FindGameObjectsWithTag("Enemy");GameObject closest=player;int distance=huntDistance;Vector3 position=transform.position;foreach(GameObject current in gos){if(current.name=="TowerSnake(Clone)"){continue;}Vector3 diff=current.transform.position-position;var curDistance=diff.sqrMagnitude;if(curDistance<distance){closest=current;distance=(int)curDistance;}}return closest;}
+public virtual GameObject FindClosestEnemy(){GameObject[]gos=null;gos=GameObject.FindGameObjectsWithTag("Enemy");GameObject closest=player;float distance=huntDistance;Vector3 position=transform.position;foreach(GameObject current in gos){if(current.name=="TowerSnake(Clone)"){continue;}Vector3 diff=current.transform.position-position;var curDistance=diff.sqrMagnitude;if(curDistance<distance){closest=current;distance=curDistance;}}return closest;}
 public virtual void Main(){}
 }

@@ -46,11 +46,11 @@ namespace UnityEngine
 
         public void AddRelativeTorque(Vector3 torque) => angularVelocity += transform.rotation * torque * (Time.fixedDeltaTime / mass);
 
-        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier)
+        public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode = ForceMode.Force)
         {
             var away = position - explosionPosition;
             if (away.magnitude <= explosionRadius)
-                AddForce((away.normalized + Vector3.up * upwardsModifier).normalized * explosionForce * (1 - away.magnitude / explosionRadius));
+                AddForce((away.normalized + Vector3.up * upwardsModifier).normalized * explosionForce * (1 - away.magnitude / explosionRadius), mode);
         }
 
         internal void Integrate(float dt)
