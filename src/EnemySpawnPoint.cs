@@ -3,9 +3,9 @@
  * CreateWave plays each section of the current wave in turn as coroutines. Each section turns this
  * object to choose spawn sectors relative to the player's heading and instantiates enemies only
  * where no other enemy stands close. StartWave and StopWave alternate through Invoke. StopWave
- * checks again every 6 seconds while enemies live or sections remain; once none are left it shows the cleared text,
- * switches to the second camera, locks the player's controls, gives a Molotov and schedules the
- * next wave. Pressing Space during the pause starts the next wave early.
+ * checks again every 6 seconds while enemies live or sections remain; once none are left it shows
+ * the cleared text, switches to the second camera, locks the player's controls, gives a Molotov and
+ * schedules the next wave. Pressing Space during the pause starts the next wave early.
  */
 using UnityEngine;
 using System.Collections;

@@ -45,6 +45,7 @@ public class GameTests : InGame
     public void SecondFingerAloneTakesAnotherFireBomb()
     {
         Run("swipe 400 100 400 400 2", "wait 1.6");
+        // Finger 0 rests, so no rock is taken; only finger 1 swipes up.
         foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
         {
             Input.touches = new[] { new Touch { fingerId = 1, phase = phase, deltaPosition = new Vector2(0, 150), deltaTime = Engine.FrameTime } };
@@ -70,6 +71,7 @@ public class GameTests : InGame
     [Fact]
     public void WaveIsNotClearedWhileItStillSpawns()
     {
+        // Every enemy is gone at each check, but the tutorial wave still spawns its ten for 7 s.
         for (int i = 0; i < 16; i++)
         {
             foreach (var enemy in GameObject.FindGameObjectsWithTag("Enemy")) UnityEngine.Object.Destroy(enemy);
