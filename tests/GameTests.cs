@@ -45,7 +45,7 @@ public class GameTests : InGame
     public void SecondFingerAloneTakesAnotherFireBomb()
     {
         Run("swipe 400 100 400 400 2", "wait 1.6");
-        // Finger 0 rests, so no rock is taken; only finger 1 swipes up.
+        // Only finger 1 is on the screen this time, so no rock is taken first.
         foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
         {
             Input.touches = new[] { new Touch { fingerId = 1, phase = phase, deltaPosition = new Vector2(0, 150), deltaTime = Engine.FrameTime } };
