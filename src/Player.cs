@@ -87,7 +87,7 @@ public class Player : MonoBehaviour
             // null, letting the next press try again.
             if(currentAmmo!=null)
             {
-                ammo = ((GameObject) (MonoBehaviour.Instantiate(currentAmmo,holdAmmoGuide.position,aimGuide.rotation)));
+                ammo = (GameObject) Instantiate(currentAmmo,holdAmmoGuide.position,aimGuide.rotation);
                 // Kinematic so it rides the hand guide without gravity or collisions until
                 // ReleaseAmmo.
                 ammo.rigidbody.isKinematic = true;
@@ -107,10 +107,10 @@ public class Player : MonoBehaviour
         {
             return ;
         }
-        int throwMul = 1;
+        int turnMultiplier = 1;
         if(isPanicked)
         {
-            throwMul = 2;
+            turnMultiplier = 2;
         }
         // Right arrow wins when both are held; left is only checked when right is neither held nor
         // just released.
@@ -118,7 +118,7 @@ public class Player : MonoBehaviour
         {
             angularSpeed += angularAcceleration * Time.deltaTime;
             angularSpeed = Mathf.Clamp(angularSpeed,0,maxAngularSpeed);
-            transform.Rotate(Vector3.up * angularSpeed * throwMul * Time.deltaTime);
+            transform.Rotate(Vector3.up * angularSpeed * turnMultiplier * Time.deltaTime);
         }
         else
         {
@@ -132,7 +132,7 @@ public class Player : MonoBehaviour
                 {
                     angularSpeed += angularAcceleration * Time.deltaTime;
                     angularSpeed = Mathf.Clamp(angularSpeed,0,maxAngularSpeed);
-                    transform.Rotate(- Vector3.up * angularSpeed * throwMul * Time.deltaTime);
+                    transform.Rotate(- Vector3.up * angularSpeed * turnMultiplier * Time.deltaTime);
                 }
                 else
                 {
@@ -161,7 +161,7 @@ public class Player : MonoBehaviour
             if(Input.GetKey(KeyCode.Space)||Input.GetKey(KeyCode.C))
             {
                 rockActualSpeed += longPressFactor * Time.deltaTime;
-                rockActualSpeed = Mathf.Min((float)rockActualSpeed,rockMaxSpeed);
+                rockActualSpeed = Mathf.Min(rockActualSpeed,rockMaxSpeed);
                 ammo.transform.position = holdAmmoGuide.position;
                 ammo.transform.rotation = aimGuide.rotation;
                 throwAnimation["ArmatureAction_001"].speed = throwAnimation["ArmatureAction_001"].speed * adaptThrowSpeed;
@@ -169,20 +169,20 @@ public class Player : MonoBehaviour
         }
         // The released key must match the held type, so letting go of Space while a molotov is
         // held leaves it in hand.
-        if(Input.GetKeyUp(KeyCode.Space)&&(currentAmmo!=null)&&((string)currentAmmoType).Equals((object)"rock"))
+        if(Input.GetKeyUp(KeyCode.Space)&&(currentAmmo!=null)&&currentAmmoType.Equals("rock"))
         {
             ReleaseAmmo();
-            ((AmmoRock) (ammo.GetComponent(typeof(AmmoRock)))).Thrown();
+            ((AmmoRock) ammo.GetComponent(typeof(AmmoRock))).Thrown();
         }
-        if(Input.GetKeyUp(KeyCode.C)&&(currentAmmo!=null)&&((string)currentAmmoType).Equals((object)"molotov"))
+        if(Input.GetKeyUp(KeyCode.C)&&(currentAmmo!=null)&&currentAmmoType.Equals("molotov"))
         {
             ReleaseAmmo();
         }
         if(!Input.GetKey(KeyCode.RightArrow)&&!Input.GetKey(KeyCode.LeftArrow))
         {
             asmooth += Time.deltaTime / asmoothSpeed;
-            asmooth = Mathf.Min((float)asmooth,1);
-            angularSpeed = Mathf.Lerp((float)angularSpeed,(float)angularSpeedTarget,(float)asmooth);
+            asmooth = Mathf.Min(asmooth,1);
+            angularSpeed = Mathf.Lerp(angularSpeed,angularSpeedTarget,asmooth);
             transform.Rotate(Vector3.up * angularSpeed);
             if((ammo!=null)&&(currentAmmo!=null))
             {
@@ -216,8 +216,8 @@ public class Player : MonoBehaviour
             if(finger.phase==UnityEngine.TouchPhase.Moved)
             {
                 Debug.Log("Phase moved!");
-                Vector2 swipeDir = (Vector2)(new Vector2(0,0));
-                Vector2 speed = (Vector2)(new Vector2(0,0));
+                Vector2 swipeDir = new Vector2(0,0);
+                Vector2 speed = new Vector2(0,0);
                 Debug.Log("px: "+finger.deltaPosition.x + " py: "+finger.deltaPosition.y + " dt: "+finger.deltaTime);
                 throwPower += finger.deltaPosition.y;
                 swipeDir.y = finger.position.y;
@@ -229,17 +229,17 @@ public class Player : MonoBehaviour
                 angularSpeedTarget = turnAmount;
                 // Vertical speed in screen heights per second; deltaTime is raised to at least
                 // 0.001 so a zero frame time cannot divide by zero.
-                speed.y = finger.deltaPosition.y / ((float)Screen.height) / Mathf.Clamp((float)finger.deltaTime,0.001f,(float)finger.deltaTime);
+                speed.y = finger.deltaPosition.y / Screen.height / Mathf.Clamp(finger.deltaTime,0.001f,finger.deltaTime);
                 // Once upward drag in this touch passes 100 px, finger 0 picks up a rock and
                 // finger 1 a molotov.
-                if(((float)throwPower)>100)
+                if(throwPower>100)
                 {
-                    if(((int)finger.fingerId)==0&&(currentAmmo==null)&&(throwAnimation.isPlaying==false))
+                    if(finger.fingerId==0&&(currentAmmo==null)&&(throwAnimation.isPlaying==false))
                     {
                         throwAnimation.Play();
                         throwAmmo("rock",false);
                     }
-                    if(((int)finger.fingerId)==1&&(currentAmmoType!="molotov"||currentAmmo==null))
+                    if(finger.fingerId==1&&(currentAmmoType!="molotov"||currentAmmo==null))
                     {
                         throwAmmo("molotov",true);
                         if((currentAmmo!=null)&&throwAnimation.isPlaying==false)
@@ -256,7 +256,7 @@ public class Player : MonoBehaviour
                 if(throwAnimation.isPlaying==true)
                 {
                     // Swipe speed drives the arm animation, limited to between -3 and 3.
-                    float animationSpeed = Mathf.Clamp((float)speed.y,(- 3),3);
+                    float animationSpeed = Mathf.Clamp(speed.y,-3,3);
                     Debug.Log("Animation speed: "+animationSpeed);
                     throwAnimation["ArmatureAction_001"].speed = animationSpeed;
                 }
@@ -276,11 +276,11 @@ public class Player : MonoBehaviour
                         // Strength is upward drag as a fraction of half the screen height, clamped
                         // to 0..1 by Lerp; e.g. height 800 and 200 px give 200 / 400 = 0.5, times
                         // 6 = 3, and downward drags give 0.
-                        rockActualSpeed = Mathf.Lerp(0,1,(float)throwPower / (Screen.height / 2)) * rockMaxSpeed;
+                        rockActualSpeed = Mathf.Lerp(0,1,throwPower / (Screen.height / 2)) * rockMaxSpeed;
                         ReleaseAmmo();
-                        if(((string)currentAmmoType).Equals((object)"rock"))
+                        if(currentAmmoType.Equals("rock"))
                         {
-                            ((AmmoRock) (ammo.GetComponent(typeof(AmmoRock)))).Thrown();
+                            ((AmmoRock) ammo.GetComponent(typeof(AmmoRock))).Thrown();
                         }
                     }
                     throwPower = 0;
@@ -296,10 +296,10 @@ public class Player : MonoBehaviour
             // VelocityChange ignores mass, so rockActualSpeed is the speed added along the
             // object's local right axis.
             ammo.rigidbody.AddRelativeForce(Vector3.right * rockActualSpeed,ForceMode.VelocityChange);
-            ammo.rigidbody.AddRelativeTorque(UnityEngine.Random.insideUnitSphere * ((float) UnityEngine.Random.Range(100,1000)));
+            ammo.rigidbody.AddRelativeTorque(UnityEngine.Random.insideUnitSphere * UnityEngine.Random.Range(100,1000));
             // The integer Range excludes its upper bound, so the index stays in range, but
             // gruntAudio needs at least one clip.
-            audio.clip = gruntAudio[(int)UnityEngine.Random.Range(0,((int) gruntAudio.Length))];
+            audio.clip = gruntAudio[UnityEngine.Random.Range(0,gruntAudio.Length)];
             audio.Play();
         }
         // Speeds up the rest of the throw animation; clearing currentAmmo frees the hand while

@@ -41,12 +41,11 @@ public class PlayerCamera : MonoBehaviour
         }
         else
         {
-            Vector3 paCenter = towerCenter.position;
-            Collider[] isPanic = Physics.OverlapSphere(towerCenter.position,panicRadius);
+            Collider[] colliders = Physics.OverlapSphere(towerCenter.position,panicRadius);
             bool panic = false;
-            foreach(Collider i in isPanic)
+            foreach(Collider col in colliders)
             {
-                if((i!=null)&&(((Component) i).gameObject.tag.Equals((object)"Enemy")))
+                if((col!=null)&&(col.gameObject.tag.Equals("Enemy")))
                 {
                     Vector3 panicTarget = target.localPosition;
                     panicTarget.x = 5;
@@ -68,7 +67,7 @@ public class PlayerCamera : MonoBehaviour
                 calmTarget.x = noPanicTarget;
                 target.localPosition = calmTarget;
             }
-            Player playerCode = (Player) (((Component) player).gameObject.GetComponent(typeof(Player)));
+            Player playerCode = (Player) player.gameObject.GetComponent(typeof(Player));
             playerCode.isPanicked = panic;
         }
     }
