@@ -24,22 +24,21 @@ public class SnakeLogic : MonoBehaviour
     }
     public virtual void Update()
     {
-        {var tails= (from Transform c in transform where c.gameObject.tag.Equals((object)"tail") select c).ToArray();
-        if(((int)((Array) tails).Length) > 0)
+        var tails = (from Transform c in transform where c.gameObject.tag.Equals("tail") select c).ToArray();
+        if(tails.Length > 0)
         {
-            {int index = ((Array) tails).Length - 1;
+            int index = tails.Length - 1;
             // Walks from the last segment down to index 1; segment 0 follows the head below.
             while(index > 0)
             {
-                tails[(int)index].transform.LookAt(tails[(int)((float)index - 1)].transform);
+                tails[index].transform.LookAt(tails[index - 1].transform);
                 // E.g. with spacing 1.2 and a gap of 1.5 the segment moves speed × deltaTime,
                 // about 0.08 at 60 fps, until the gap is 1.2 or less.
-                if(! ((tails[(int)((float)index - 1)].transform.position - tails[(int)index].transform.position).magnitude <= spacing))
+                if(! ((tails[index - 1].transform.position - tails[index].transform.position).magnitude <= spacing))
                 {
-                    tails[(int)index].transform.Translate(Vector3.forward * speed * Time.deltaTime);
+                    tails[index].transform.Translate(Vector3.forward * speed * Time.deltaTime);
                 }
                 index--;
-            }
             }
             tails[0].transform.LookAt(snakeHead);
             if(! ((snakeHead.position - tails[0].transform.position).magnitude <= spacing))
@@ -47,24 +46,22 @@ public class SnakeLogic : MonoBehaviour
                 tails[0].transform.Translate(Vector3.forward * speed * Time.deltaTime);
             }
         }
-        }
     }
     public virtual void createTail()
     {
-        {var tails= (from Transform c in transform where c.gameObject.tag.Equals((object)"tail") select c).ToArray();
+        var tails = (from Transform c in transform where c.gameObject.tag.Equals("tail") select c).ToArray();
         // With no segments yet, the new one goes behind the head.
         Transform lastTail = snakeHead;
-        if(((int)((Array) tails).Length) > 0)
+        if(tails.Length > 0)
         {
-            lastTail = tails[(int)((Array) tails).Length - 1];
+            lastTail = tails[tails.Length - 1];
         }
         if(lastTail!=null)
         {
             // Placed one unit back along the last piece's facing; as a new child it comes last in
             // the next query.
-            Transform tmp = ((Transform) (MonoBehaviour.Instantiate(snakeTail.transform,((Vector3) lastTail.position) - ((Quaternion) lastTail.rotation) * Vector3.forward,((Quaternion) lastTail.rotation))));
-            tmp.parent = transform;
-        }
+            Transform newTail = (Transform) Instantiate(snakeTail.transform,lastTail.position - lastTail.rotation * Vector3.forward,lastTail.rotation);
+            newTail.parent = transform;
         }
     }
 }
