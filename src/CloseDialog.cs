@@ -13,7 +13,7 @@ public class CloseDialog : MonoBehaviour
     {
         foreach(Touch touch in UnityEngine.Input.touches)
         {
-            if(touch.phase==UnityEngine.TouchPhase.Ended&&(guiTexture.HitTest(((Vector3) touch.position))))
+            if(touch.phase==UnityEngine.TouchPhase.Ended&&(guiTexture.HitTest(touch.position)))
             {
                 Destroy(gameObject.transform.parent.gameObject);
             }

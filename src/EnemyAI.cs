@@ -179,10 +179,8 @@ public class EnemyAI : MonoBehaviour {
 		// only its yaw follows the player and the -45 tilt from Start stays.
 		Vector3 euler = shield.localEulerAngles;
 	 	shield.LookAt(lookAtTarget);
-		float x;
-	 	shield.localEulerAngles = new Vector3(x = euler.x, shield.localEulerAngles.y, shield.localEulerAngles.z);
-		float z;
-	 	shield.localEulerAngles = new Vector3(shield.localEulerAngles.x, shield.localEulerAngles.y, z = euler.z);
+	 	shield.localEulerAngles = new Vector3(euler.x, shield.localEulerAngles.y, shield.localEulerAngles.z);
+	 	shield.localEulerAngles = new Vector3(shield.localEulerAngles.x, shield.localEulerAngles.y, euler.z);
 		
 		//Check stuckness
 		if(rigidbody.velocity.sqrMagnitude < 0.5f)

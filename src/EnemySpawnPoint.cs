@@ -168,7 +168,7 @@ public class EnemySpawnPoint : MonoBehaviour {
 
 		//Rambo elite
 		float[] wave18 =			 {2, 180, 20, 15, 0.1f, 1, 0, 0, 0};
-		float[] wave19 =			 {8, 45, 70, 4, 0.2f, 0.9f, 0, 0.1f, 0};;
+		float[] wave19 =			 {8, 45, 70, 4, 0.2f, 0.9f, 0, 0.1f, 0};
 		
 		//Rambo sniper commander
 		float[] wave20 =			 {1, 10, 10, 4, 0.1f, 1, 0, 0, 0};

@@ -10,7 +10,7 @@ public class GUITextureScaler : MonoBehaviour {
 	public virtual void Start () {
 		float size = transform.localScale.x * Screen.width / Screen.height;
 		Vector3 v = transform.localScale;
-		transform.localScale = new Vector3(v.x, v.y = size, v.z);
+		transform.localScale = new Vector3(v.x, size, v.z);
 	}
 
 }

@@ -16,7 +16,7 @@ public class OpenURL : MonoBehaviour
     {
         foreach(Touch touch in UnityEngine.Input.touches)
         {
-            if(touch.phase==UnityEngine.TouchPhase.Ended&&(guiTexture.HitTest(((Vector3) touch.position))))
+            if(touch.phase==UnityEngine.TouchPhase.Ended&&(guiTexture.HitTest(touch.position)))
             {
                 OnMouseDown();
             }
@@ -26,7 +26,7 @@ public class OpenURL : MonoBehaviour
     {
         // The web address opens unless appFound is set and appUrl is non-empty; appFound is
         // cleared after every press.
-        if(!appFound||((int)appUrl.Length)==0)
+        if(!appFound||appUrl.Length==0)
         {
             Application.OpenURL(url);
         }

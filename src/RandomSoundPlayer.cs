@@ -20,7 +20,7 @@ public class RandomSoundPlayer : MonoBehaviour
     public virtual void PlayRandomClip()
     {
         int randomNumber = UnityEngine.Random.Range(0,randomAudioClips.Length);
-        audio.clip = randomAudioClips[(int)randomNumber];
+        audio.clip = randomAudioClips[randomNumber];
         audio.Play();
         // The delay counts from the start of this clip, so adding its length keeps clips apart;
         // e.g. a 3 s clip with min 2 and max 10 starts the next 5 to 10 s later.

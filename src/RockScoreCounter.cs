@@ -17,7 +17,7 @@ public class RockScoreCounter : MonoBehaviour
         {
             bonus++;
         }
-        Player playerCode = (Player) (player.gameObject.GetComponent(typeof(Player)));
+        Player playerCode = (Player) player.gameObject.GetComponent(typeof(Player));
         playerCode.score += bonus + 1;
     }
     public virtual void Start()

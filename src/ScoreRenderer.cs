@@ -16,16 +16,16 @@ public class ScoreRenderer : MonoBehaviour
     public virtual void Start()
     {
         originalPosition = transform.position;
-        ((GUIText) (((Component) transform).GetComponent(typeof(GUIText)))).text = String.Empty + scoreCounter.score;
+        ((GUIText) transform.GetComponent(typeof(GUIText))).text = String.Empty + scoreCounter.score;
     }
     public virtual void Update()
     {
         // prevScore starts at 0 and Start already wrote the text, so a score still at 0 causes no
         // rewrite.
-        if((long)prevScore != scoreCounter.score)
+        if(prevScore != scoreCounter.score)
         {
             prevScore = scoreCounter.score;
-            ((GUIText) (((Component) transform).GetComponent(typeof(GUIText)))).text = String.Empty + scoreCounter.score;
+            ((GUIText) transform.GetComponent(typeof(GUIText))).text = String.Empty + scoreCounter.score;
         }
     }
 }

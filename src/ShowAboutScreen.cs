@@ -16,7 +16,7 @@ public class ShowAboutScreen : MonoBehaviour
         {
             // A tap counts when the touch ends inside the texture; every tap or click makes
             // another copy of the screen.
-            if(touch.phase==UnityEngine.TouchPhase.Ended&&(guiTexture.HitTest(((Vector3) touch.position))))
+            if(touch.phase==UnityEngine.TouchPhase.Ended&&(guiTexture.HitTest(touch.position)))
             {
                 //Show screen
                 MonoBehaviour.Instantiate(AboutScreen,new Vector3(0.5f,0.5f,5),Quaternion.identity);

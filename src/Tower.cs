@@ -11,7 +11,7 @@ using UnityEngine;
 using Object = UnityEngine.Object;
 using Array = System.Array;
 [System.Serializable]
-public partial class Tower : MonoBehaviour
+public class Tower : MonoBehaviour
 {
     public float explosionRadius = 20;
     public float explosionPower = 50;
@@ -25,11 +25,11 @@ public partial class Tower : MonoBehaviour
     }
     public virtual void OnTriggerEnter(Collider hit)
     {
-        if(hit.gameObject.tag.Equals((object)"Enemy") || hit.gameObject.name.Equals((object)"Head"))
+        if(hit.gameObject.tag.Equals("Enemy") || hit.gameObject.name.Equals("Head"))
         {
-            if(((Component) hit).gameObject.tag.Equals((object)"Enemy"))
+            if(hit.gameObject.tag.Equals("Enemy"))
             {
-                EnemyAI enemyCode = (EnemyAI) (hit.gameObject.GetComponent(typeof(EnemyAI)));
+                EnemyAI enemyCode = (EnemyAI) hit.gameObject.GetComponent(typeof(EnemyAI));
                 // An already dead enemy, such as one pushed in by a blast, neither dies twice nor
                 // costs a layer.
                 if(!enemyCode.IsAlive())
@@ -40,7 +40,7 @@ public partial class Tower : MonoBehaviour
             }
             else
             {
-                if(((Component) hit).gameObject.name.Equals((object)"Head"))
+                if(hit.gameObject.name.Equals("Head"))
                 {
                     // The head's parent is the whole snake, removed at once.
                     Destroy(hit.transform.parent.gameObject,0);
@@ -93,9 +93,9 @@ public partial class Tower : MonoBehaviour
             // and a Head must carry moveSnake.
             if(hit.rigidbody!=null)
             {
-                if(((Component) hit).gameObject.tag.Equals((object)"Enemy"))
+                if(hit.gameObject.tag.Equals("Enemy"))
                 {
-                    EnemyAI enemyCode = (EnemyAI) (hit.gameObject.GetComponent(typeof(EnemyAI)));
+                    EnemyAI enemyCode = (EnemyAI) hit.gameObject.GetComponent(typeof(EnemyAI));
                     if(enemyCode.IsAlive())
                     {
                         enemyCode.Die();
@@ -103,9 +103,9 @@ public partial class Tower : MonoBehaviour
                 }
                 else
                 {
-                    if(((Component) hit).gameObject.name.Equals((object)"Head"))
+                    if(hit.gameObject.name.Equals("Head"))
                     {
-                        moveSnake snakeCode = (moveSnake) (((Component) hit).gameObject.GetComponent(typeof(moveSnake)));
+                        moveSnake snakeCode = (moveSnake) hit.gameObject.GetComponent(typeof(moveSnake));
                         snakeCode.Explode(explosionPower,explosionPos,explosionRadius,0);
                     }
                 }
@@ -116,25 +116,25 @@ public partial class Tower : MonoBehaviour
     }
     public virtual void TriggerCameraRun()
     {
-        GameObject cameraA = GameObject.Find("CollapseCameraAnimator");
+        GameObject cameraAnimator = GameObject.Find("CollapseCameraAnimator");
         GameObject mainCam = GameObject.Find("Main Camera");
         // The camera gets the tower as target and switches to snapping while the collapse animator
         // plays for 4 s.
-        PlayerCamera camera = (PlayerCamera) (mainCam.GetComponent(typeof(PlayerCamera)));
+        PlayerCamera camera = (PlayerCamera) mainCam.GetComponent(typeof(PlayerCamera));
         camera.PlayerControlEnabled(false);
         camera.target = transform;
-        cameraA.animation.Play();
+        cameraAnimator.animation.Play();
         CancelInvoke("EndCameraRun");
         Invoke("EndCameraRun",4);
     }
     public virtual void EndCameraRun()
     {
         GameObject mainCam = GameObject.Find("Main Camera");
-        PlayerCamera camera = (PlayerCamera) (mainCam.GetComponent(typeof(PlayerCamera)));
+        PlayerCamera camera = (PlayerCamera) mainCam.GetComponent(typeof(PlayerCamera));
         camera.target = GameObject.Find("CameraTarget").transform;
         camera.PlayerControlEnabled(true);
-        GameObject cameraA = GameObject.Find("CollapseCameraAnimator");
-        cameraA.animation.Stop();
+        GameObject cameraAnimator = GameObject.Find("CollapseCameraAnimator");
+        cameraAnimator.animation.Stop();
     }
     public virtual void TriggerPlayerDead()
     {
@@ -148,8 +148,8 @@ public partial class Tower : MonoBehaviour
         // A missing score object or component only skips saving; the level still reloads.
         if((score!=null)&&(player!=null))
         {
-            ScoreCounter counter = (ScoreCounter) (score.gameObject.GetComponent(typeof(ScoreCounter)));
-            Player playerCode = (Player) (player.gameObject.GetComponent(typeof(Player)));
+            ScoreCounter counter = (ScoreCounter) score.gameObject.GetComponent(typeof(ScoreCounter));
+            Player playerCode = (Player) player.gameObject.GetComponent(typeof(Player));
             if((counter!=null)&&(playerCode!=null))
             {
                 counter.addScore(playerCode.score);
