@@ -24,7 +24,8 @@ public class RandomSoundPlayer : MonoBehaviour
         audio.Play();
         // The delay counts from the start of this clip, so adding its length keeps clips apart;
         // e.g. a 3 s clip with min 2 and max 10 starts the next 5 to 10 s later.
-        Invoke("PlayRandomClip",UnityEngine.Random.Range(audio.clip.length + minPlaybackInterval,Mathf.Max(audio.clip.length + minPlaybackInterval,maxPlaybackInterval)));
+        float earliest = audio.clip.length + minPlaybackInterval;
+        Invoke("PlayRandomClip",UnityEngine.Random.Range(earliest,Mathf.Max(earliest,maxPlaybackInterval)));
     }
     public RandomSoundPlayer()
     {
